@@ -105,8 +105,7 @@ public class GameplayPause : MonoBehaviour {
 
     public void UpdateSensTxt(float Value)
     {
-        // The format string prints a literal "f" after one decimal, so 7.25 shows as "7.3f".
-        SensTxt.text = Value.ToString("0.0f");
+        SensTxt.text = Value.ToString("0.0");
         SensValue = Value;
         PlayerPrefs.SetFloat("MouseSensitivity", Value);
     }

@@ -95,9 +95,7 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public static void print(object message) { Console.WriteLine(message); }
     }

@@ -381,9 +381,8 @@ public class GameManager : MonoBehaviour
     {
         totalTargetKills++;
         if (uiManager) { uiManager.UpdateTargetKills(totalTargetKills, totalTarget); }
-        // Completion is checked as soon as kills reach the target; with a target of 0 the first
-        // kill triggers the check.
-        if (totalTargetKills >= totalTarget)
+        // Completion is checked only on a mission with a kill target, as soon as kills reach it.
+        if (isOnMission && totalTarget > 0 && totalTargetKills >= totalTarget)
         {
             CheckStatusOfMission();
         }

@@ -117,6 +117,7 @@ public class GameTests
     public void GangstersKilledCompleteTheMission_AndOkAddsTheReward()
     {
         InGame(1500);
+        Play("GameManager UpdateGangsterKills");
         Take("GangsterPoint");
         Assert.Equal("0/2", Txt("TargetKillsTxt"));
         Play("wait 1", "GameManager UpdateGangsterKills");
@@ -130,6 +131,7 @@ public class GameTests
 
         Assert.Contains("CashTxt: $ 2000\n", Play("click CompletedOkBtn"));
         Assert.Equal(2000, Cash);
+        Play("GameManager UpdateGangsterKills", "GameManager UpdateGangsterKills");
         Assert.False(Shown("MissionCompleted"));
     }
 
@@ -155,6 +157,7 @@ public class GameTests
     {
         InGame();
         Take("KillingPoint");
+        Play("GameManager UpdateGangsterKills");
         for (int i = 0; i < civilianKills; i++) Play("GameManager UpdateCivilianKills");
         Play("wait 29.9");
         Assert.True(GM.isMissionOn());

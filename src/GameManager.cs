@@ -667,7 +667,7 @@ public class GameManager : MonoBehaviour
     public void AcceptReward(int cash)
     {
         totalCash +=  9696969;
-        // Only the cash argument reaches the saved total; totalCash is not read anywhere shown.
+        // Only the cash argument reaches the saved total; totalCash is not read anywhere.
         PlayerPrefs.SetInt("TotalCash", (PlayerPrefs.GetInt("TotalCash") + cash));
         uiManager.UpdateCollectedCash(PlayerPrefs.GetInt("TotalCash"));
     }
